@@ -1,0 +1,41 @@
+using System;
+using Invector;
+using UnityEngine;
+using UnityEngine.Events;
+
+public abstract class vActionListener : vMonoBehaviour
+{
+    /// <summary>
+    /// Concrete subclass so Unity can serialize an event carrying a vTriggerGenericAction.
+    /// </summary>
+    [Serializable]
+    public class vOnActionHandle : UnityEvent<vTriggerGenericAction>
+    {
+    }
+    public bool actionEnter;
+    public bool actionStay;
+    public bool actionExit;
+    [HideInInspector]
+    public vActionListener.vOnActionHandle OnDoAction;
+    protected vActionListener()
+    {
+    }
+
+    /// <summary>
+    /// Empty by default; subclasses override only the phases they handle.
+    /// </summary>
+    public virtual void OnActionEnter(Collider other)
+    {
+        return;
+    }
+
+    public virtual void OnActionExit(Collider other)
+    {
+        return;
+    }
+
+    public virtual void OnActionStay(Collider other)
+    {
+        return;
+    }
+}
