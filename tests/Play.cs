@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Loads the scenes that the start builds, and reads the log.</summary>
+public static class Play
+{
+	public static readonly List<string> Log = new List<string>();
+
+	static Play() => Application.logMessageReceived += (message, trace, type) => Log.Add(type + " " + message);
+
+	/// <summary>GamePlay at the given saved level, after its first frame; the log starts empty.</summary>
+	public static Gameplay_Script_Handler Level(int level = 0)
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt(GameConstants.LevelSelected, level);
+		Scenes.Register();
+		SceneManager.LoadScene(GameConstants.GameScene);
+		Host.Step(0.02f);
+		Log.Clear();
+		Host.Step(0.02f);
+		return Get("Gameplay_Script").GetComponent<Gameplay_Script_Handler>();
+	}
+
+	public static GameObject Get(string name) => Scenes.Get(name);
+
+	public static void Click(string name) => Program.Command("click " + name);
+
+	/// <summary>An object built inactive, so that its scripts wake once the test has set their fields.</summary>
+	public static GameObject Make(string name, GameObject parent = null, string tag = "Untagged") => Scenes.Body(name, parent, tag, false);
+}
