@@ -37,7 +37,14 @@ public static class Program
 				Host.Step(0.02f);
 				break;
 			case "click":
-				Active(words[1])?.GetComponent<Button>()?.onClick.Invoke();
+				try
+				{
+					Active(words[1])?.GetComponent<Button>()?.onClick.Invoke();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e); // as Unity's event system does, the game goes on
+				}
 				break;
 			case "enter":
 			case "exit":

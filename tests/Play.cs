@@ -12,11 +12,12 @@ public static class Play
 
 	static Play() => Application.logMessageReceived += (message, trace, type) => Log.Add(type + " " + message);
 
-	/// <summary>GamePlay at the given saved level, after its first frame; the log starts empty.</summary>
+	/// <summary>GamePlay at the given saved level (none saved for 0), after its first frame; the log starts empty.</summary>
 	public static Gameplay_Script_Handler Level(int level = 0)
 	{
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt(GameConstants.LevelSelected, level);
+		if (level != 0)
+			PlayerPrefs.SetInt(GameConstants.LevelSelected, level);
 		Scenes.Register();
 		SceneManager.LoadScene(GameConstants.GameScene);
 		Host.Step(0.02f);
