@@ -552,9 +552,9 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 					Levels [GameConstants.CurrentLevel].Vehicle [i].GetComponent<Rigidbody> ().isKinematic = true;
 				}
 			}
-			// The rate dialog appears at most once per install, when Selected_level is 3.
+			// The rate dialog appears at most once per install, when the saved LevelSelected is 3.
 			// not_now_rate then opens the complete dialog.
-			if (PlayerPrefs.GetInt ("Selected_level", 1) == 3 && PlayerPrefs.GetInt ("rateDialoug_show") != 1) {
+			if (PlayerPrefs.GetInt (GameConstants.LevelSelected, 1) == 3 && PlayerPrefs.GetInt ("rateDialoug_show") != 1) {
 				PlayerPrefs.SetInt ("rateDialoug_show", 1);
 				Alldialogs.rate_us_dialoug.SetActive (true);
 			} else {

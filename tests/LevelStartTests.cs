@@ -10,6 +10,7 @@ public class LevelStartTests
 	public void LoadingSceneLoadsTheSceneToLoad()
 	{
 		Scenes.Register();
+		Time.timeScale = 1;
 		GameConstants.SceneToLoad = GameConstants.GameScene;
 		SceneManager.LoadScene(GameConstants.LoadingScene);
 		Host.Run(0.1f);
@@ -50,7 +51,7 @@ public class LevelStartTests
 		Assert.Equal("F", gsh.objectiveText.text);
 		Host.Run(gsh.Levels[2].ObjectiveText.Length * 0.08f);
 		Assert.Equal(gsh.Levels[2].ObjectiveText, gsh.objectiveText.text);
-		Play.Click("OK");
+		Play.Do("click OK");
 		Assert.True(gsh.map.activeSelf && !gsh.objective_dailoug.activeSelf && !Play.Get("Pause").activeSelf);
 		Host.Run(2);
 		Assert.True(Play.Get("Pause").activeSelf);

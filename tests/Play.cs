@@ -10,7 +10,7 @@ public static class Play
 {
 	public static readonly List<string> Log = new List<string>();
 
-	static Play() => Application.logMessageReceived += (message, trace, type) => Log.Add(type + " " + message);
+	static Play() => Application.logMessageReceived += (message, trace, type) => Log.Add(message);
 
 	/// <summary>GamePlay at the given saved level (none saved for 0), after its first frame; the log starts empty.</summary>
 	public static Gameplay_Script_Handler Level(int level = 0)
@@ -28,7 +28,12 @@ public static class Play
 
 	public static GameObject Get(string name) => Scenes.Get(name);
 
-	public static void Click(string name) => Program.Command("click " + name);
+	/// <summary>Runs the start's commands, separated by ';'.</summary>
+	public static void Do(string commands)
+	{
+		foreach (var command in commands.Split(';'))
+			Program.Command(command.Trim());
+	}
 
 	/// <summary>An object built inactive, so that its scripts wake once the test has set their fields.</summary>
 	public static GameObject Make(string name, GameObject parent = null, string tag = "Untagged") => Scenes.Body(name, parent, tag, false);

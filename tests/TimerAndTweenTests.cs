@@ -7,6 +7,7 @@ public class TimerAndTweenTests
 	[Fact]
 	public void TimeScriptCountsDownAsMinutesAndSecondsAndStopFreezesIt()
 	{
+		Play.Level();
 		var clock = Play.Make("Clock");
 		var timer = clock.AddComponent<TimeScript>();
 		(timer.TimerText, timer.TimerVal, timer.mm_ss) = (clock.AddComponent<Text>(), 125, true);
@@ -23,6 +24,7 @@ public class TimerAndTweenTests
 	[Fact]
 	public void TweeningMovesTheObjectToItsTargetPosition()
 	{
+		Play.Level();
 		var moving = Play.Make("Moving");
 		moving.AddComponent<Tweening>().TargetPosition = new Vector3(3, 1, 2);
 		moving.SetActive(true);
