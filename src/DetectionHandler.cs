@@ -6,7 +6,7 @@ using UnityEngine;
 public class DetectionHandler : MonoBehaviour
 {
 	public GameObject HarvestorCutter;
-	GameObject StandAloneharvestor;
+	public GameObject StandAloneharvestor;
 	public Gameplay_Script_Handler Gsh;
 	public Transform farmerspwanpos;
 	public GameObject Target;
@@ -34,7 +34,6 @@ public class DetectionHandler : MonoBehaviour
 	}
 	public void enableHarvester()
 	{
-		// StandAloneharvestor is never assigned in this class.
 		StandAloneharvestor.SetActive (false);
 		HarvestorCutter.SetActive (true);
 	}

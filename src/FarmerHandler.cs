@@ -157,6 +157,11 @@ public class FarmerHandler : MonoBehaviour {
 			
 			CookButton.SetActive(true);
 		}
+		else if (other.gameObject.tag == "Eggs" || other.gameObject.tag == "Carrots" || other.gameObject.tag == "Milk" || other.gameObject.tag == "Peas" || other.gameObject.tag == "Potatos")
+		{
+			veg = other.gameObject.tag;
+			PickButton.SetActive(true);
+		}
 		else if (other.gameObject.tag == "insideHouse1")
 		{
 			InHouseCamDis1.SetActive(false);

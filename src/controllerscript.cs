@@ -7,16 +7,15 @@ using UnityEngine;
 public class controllerscript : MonoBehaviour
 {
 	/// <summary>
-	/// Pick and door resolve the farmer by the Player tag, while the other buttons use the Farmer
-	/// tag.
+	/// Every button resolves the farmer by the Farmer tag.
 	/// </summary>
 	public void PickButtonClick()
     {
-        GameObject.FindWithTag("Player").GetComponent<FarmerHandler>().PickButtonClick();
+        GameObject.FindWithTag("Farmer").GetComponent<FarmerHandler>().PickButtonClick();
     }
     public void DoorButtonClick()
     {
-        GameObject.FindWithTag("Player").GetComponent<FarmerHandler>().DoorButtonClick();
+        GameObject.FindWithTag("Farmer").GetComponent<FarmerHandler>().DoorButtonClick();
     }
     
     public void CookingButtonClick ()
