@@ -1,6 +1,6 @@
 // The engine's part of the start: builds each scene's objects when SceneManager loads it, wired as the
 // game's scenes wire them (names, tags, children, fields). Plain objects and blank assets stand for
-// the art. MainMenu is a blank placeholder.
+// the art. MainMenu is a blank placeholder; any other scene name gets the gameplay objects.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -79,8 +79,8 @@ public static class Scenes
 	{
 		if (scene == GameConstants.LoadingScene)
 			Make("Loading", null).AddComponent<Loading>();
-		else if (scene == GameConstants.GameScene)
-			BuildGamePlay();
+		else if (scene != GameConstants.HomeScene)
+			BuildGamePlay(); // GamePlay, and the level scenes such as Level01 that hold the same objects
 	}
 
 	static void BuildGamePlay()

@@ -23,7 +23,7 @@ public class TriggerForTrail : MonoBehaviour {
 	void Start () {
 
 		bar_image = task_bar.GetComponent<Image> ();
-				
+		StartCoroutine (Snow_bar ());
 	}
 
 	// Update is called once per frame

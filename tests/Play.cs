@@ -12,14 +12,14 @@ public static class Play
 
 	static Play() => Application.logMessageReceived += (message, trace, type) => Log.Add(message);
 
-	/// <summary>GamePlay at the given saved level (none saved for 0), after its first frame; the log starts empty.</summary>
-	public static Gameplay_Script_Handler Level(int level = 0)
+	/// <summary>GamePlay, or the named scene, at the given saved level (none saved for 0), after its first frame; the log starts empty.</summary>
+	public static Gameplay_Script_Handler Level(int level = 0, string scene = "GamePlay")
 	{
 		PlayerPrefs.DeleteAll();
 		if (level != 0)
 			PlayerPrefs.SetInt(GameConstants.LevelSelected, level);
 		Scenes.Register();
-		SceneManager.LoadScene(GameConstants.GameScene);
+		SceneManager.LoadScene(scene);
 		Host.Step(0.02f);
 		Log.Clear();
 		Host.Step(0.02f);
