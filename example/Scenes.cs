@@ -42,7 +42,7 @@ public static class Scenes
 	/// <summary>The object of that name built last, active or not; null once destroyed.</summary>
 	public static GameObject Get(string name) => built.TryGetValue(name, out var found) ? found : null;
 
-	public static GameObject Make(string name, GameObject parent, bool active = true, string tag = "Untagged")
+	static GameObject Make(string name, GameObject parent, bool active = true, string tag = "Untagged")
 	{
 		var made = new GameObject(name) { tag = tag };
 		made.transform.SetParent(parent?.transform);
@@ -58,7 +58,7 @@ public static class Scenes
 		return made;
 	}
 
-	public static GameObject Button(string name, GameObject parent, UnityAction onClick, bool active = true)
+	static GameObject Button(string name, GameObject parent, UnityAction onClick, bool active = true)
 	{
 		var made = Make(name, parent, active);
 		made.AddComponent<Button>().onClick.AddListener(onClick);

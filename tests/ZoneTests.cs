@@ -46,24 +46,17 @@ public class ZoneTests
 		Assert.Single(Play.Log, "Handheld.Vibrate");
 	}
 
-	[Fact]
-	public void DestinationCompletesThreeSecondsAfterAColliderEnters()
+	[Theory]
+	[InlineData("Destination", "2.9")]
+	[InlineData("FailZone", "1.9")]
+	public void DestinationCompletesAndFailZoneFailsSecondsAfterAColliderEnters(string zone, string justBefore)
 	{
 		var gsh = Play.Level(1);
-		Play.Do("enter Destination Tractor; wait 2.9");
-		Assert.False(gsh.Alldialogs.levelComplete.activeSelf);
+		var dialog = zone == "Destination" ? gsh.Alldialogs.levelComplete : gsh.Alldialogs.levelFailed;
+		Play.Do("enter " + zone + " Tractor; wait " + justBefore);
+		Assert.False(dialog.activeSelf);
 		Play.Do("wait 0.2");
-		Assert.True(gsh.Alldialogs.levelComplete.activeSelf);
-	}
-
-	[Fact]
-	public void FailZoneFailsTwoSecondsAfterAColliderEnters()
-	{
-		var gsh = Play.Level(1);
-		Play.Do("enter FailZone Tractor; wait 1.9");
-		Assert.False(gsh.Alldialogs.levelFailed.activeSelf);
-		Play.Do("wait 0.2");
-		Assert.True(gsh.Alldialogs.levelFailed.activeSelf);
+		Assert.True(dialog.activeSelf);
 	}
 
 	[Fact]

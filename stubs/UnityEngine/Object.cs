@@ -47,7 +47,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public bool activeSelf { get; private set; }
 		public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
