@@ -66,7 +66,6 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; internal set; }
 		public string storeSpecificId => id;
-		public ProductType type { get; internal set; }
 	}
 
 	public class Product
@@ -100,7 +99,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.list.Add(new Product { definition = new ProductDefinition { id = id, type = type } });
+			products.list.Add(new Product { definition = new ProductDefinition { id = id } });
 			return this;
 		}
 	}

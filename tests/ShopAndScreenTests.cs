@@ -135,7 +135,9 @@ public class ShopAndScreenTests
 
 	[Theory]
 	[InlineData(0)]
+	[InlineData(1)]
 	[InlineData(2)]
+	[InlineData(3)]
 	[InlineData(4)]
 	public void PrivacyButtonTakesTheFirstFlaggedStoresLinkAndOpensItOnClick(int store)
 	{
