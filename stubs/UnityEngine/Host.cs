@@ -67,7 +67,6 @@ namespace UnityEngine
 			Time.deltaTime = seconds * Time.timeScale;
 			clock += Time.deltaTime;
 			Time.time = (float)clock;
-			down.Clear();
 			down.UnionWith(pressed);
 			pressed.Clear();
 			foreach (var script in Live().Where(s => !s.started))
