@@ -224,8 +224,8 @@ public static class Scenes
 				startingLocation = start.transform,
 				Vehicle = new[] { tractor },
 				ObjectiveText = Objectives[i],
-				StartWithDriver = i == 0,
-				StartWithRCC = i != 0,
+				StartWithDriver = i == 0 || i == 3,
+				StartWithRCC = i != 0 && i != 3,
 			};
 		}
 		gsh.Alldialogs = new Gameplay_Script_Handler.Dialogs

@@ -56,10 +56,11 @@ public class ShopAndScreenTests
 		Assert.True(!Play.Get("BreakfastCanvas").activeSelf && Play.Get("Breakfast").activeSelf);
 		Play.Do("click BreakfastOK");
 		Assert.True(gsh.Alldialogs.levelComplete.activeSelf);
-		gsh = Play.Level(2);
-		Play.Get("LunchCanvas").SetActive(true);
+		gsh = Play.Level(3);
+		Play.Do("wait 8; click OK; wait 2.2; enter Farmer Kitchen; click Cook");
+		Assert.True(Play.Get("LunchCanvas").activeSelf && !Play.Get("BreakfastCanvas").activeSelf);
 		Play.Do("click LunchItem1; click LunchItem2; click LunchItem3; click LunchItem4; wait 3; click LunchOK");
-		Assert.True(gsh.Alldialogs.levelComplete.activeSelf && !Play.Get("LunchCanvas").activeSelf);
+		Assert.True(gsh.rate_us_dialoug.activeSelf && !Play.Get("LunchCanvas").activeSelf);
 		Assert.True(Play.Get("Pause").activeSelf && Play.Get("VehicleControls").activeSelf && Play.Get("FarmerControls").activeSelf);
 	}
 
