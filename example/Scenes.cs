@@ -218,14 +218,15 @@ public static class Scenes
 			var level = Make("Level" + i, world, false);
 			var start = Make("Start" + i, level);
 			start.transform.position = new Vector3(20 * i, 0, 10);
+			bool onFoot = i == 0 || i == 3; // breakfast and lunch are cooked on foot
 			gsh.Levels[i] = new Gameplay_Script_Handler.Level
 			{
 				levelObject = level,
 				startingLocation = start.transform,
 				Vehicle = new[] { tractor },
 				ObjectiveText = Objectives[i],
-				StartWithDriver = i == 0 || i == 3,
-				StartWithRCC = i != 0 && i != 3,
+				StartWithDriver = onFoot,
+				StartWithRCC = !onFoot,
 			};
 		}
 		gsh.Alldialogs = new Gameplay_Script_Handler.Dialogs
