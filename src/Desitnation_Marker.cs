@@ -116,8 +116,9 @@ public class Desitnation_Marker : MonoBehaviour
 				if (transform.name.Contains ("1")) {
 					StartCoroutine(delayed_ShowGuideText("Go to the spot marked on your map and tow your trailer now !"));
 					// The checkpoint is hidden at once, so entering it again cannot repeat the
-					// hint.
+					// hint; the load waits for checkpoint 2.
 					this.gameObject.SetActive (false);
+					return;
 				} else if (transform.name.Contains ("2")) {
 					StartCoroutine(delayed_ShowGuideText("Load luggage at the spot marked on map !"));
 					AttachLoadCallback ();

@@ -353,6 +353,7 @@ public class FarmerHandler : MonoBehaviour {
 		{
 			if (count < Eggs.Length)
 			{
+				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
 				StartCoroutine("WaitForPickUp");
 			}
@@ -376,6 +377,7 @@ public class FarmerHandler : MonoBehaviour {
 
 			if (count2 < Milk.Length)
 			{
+				PickButton.SetActive(false);
 				StartCoroutine("WaitForPickUp");
 			}
 			
@@ -417,6 +419,7 @@ public class FarmerHandler : MonoBehaviour {
 		{
 			if (count < Eggs.Length)
 			{
+				PickButton.SetActive(false);
 				StartCoroutine("WaitForPickUp");
 			}
 			
@@ -425,6 +428,7 @@ public class FarmerHandler : MonoBehaviour {
 		{
 			if (count5 < Carrots.Length)
 			{
+				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
 				StartCoroutine("WaitForPickUp");
 			}
@@ -446,6 +450,7 @@ public class FarmerHandler : MonoBehaviour {
 		{
 			if (count3 < peas.Length)
 			{
+				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
 				StartCoroutine("WaitForPickUp");
 			}
@@ -455,6 +460,7 @@ public class FarmerHandler : MonoBehaviour {
 		{
 			if (count4 < potato.Length)
 			{
+				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
 				StartCoroutine("WaitForPickUp");
 			}

@@ -55,7 +55,7 @@ public class FarmerTests
 	public void PickingStopsWhenTheItemsRunOut()
 	{
 		Play.Level();
-		Play.Do("enter Farmer Egg1; click Pick; wait 3; click Pick; wait 3");
+		Play.Do("enter Farmer Egg1; click Pick; wait 3; click Pick; click Pick; wait 3");
 		Assert.False(Play.Get("Egg2").activeSelf);
 		Play.Do("click Pick; wait 6");
 		Assert.DoesNotContain(Play.Log, line => line.Contains("Exception"));

@@ -96,6 +96,9 @@ public class FieldTests
 		Assert.Equal(("2/3", "+8"), (marker.description.text, marker.plusTimeText.text));
 		Play.Do("wait 0.5");
 		Assert.Equal(108, marker.timeScript.TimerVal);
+		marker = Marker("cp1", 4);
+		Play.Do("enter cp1 Tractor");
+		Assert.DoesNotContain(Play.Log, line => line.Contains("couldn't be started"));
 		marker = Marker("cp3", 4);
 		Play.Do("enter cp3 Tractor; wait 0.1");
 		Assert.True(marker.progressBar.activeSelf && marker.progressBar.GetComponent<Image>().fillAmount == 1);

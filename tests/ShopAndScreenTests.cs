@@ -107,7 +107,7 @@ public class ShopAndScreenTests
 		Play.Do("key Mouse0");
 		Assert.False(Cursor.visible);
 		Play.Do("key Escape");
-		Assert.True(Cursor.visible && Cursor.lockState == CursorLockMode.Locked);
+		Assert.True(Cursor.visible && Cursor.lockState == CursorLockMode.None);
 	}
 
 	[Fact]
