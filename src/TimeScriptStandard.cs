@@ -75,7 +75,7 @@ public class TimeScriptStandard : MonoBehaviour {
 
 	/*Code*/
 	IEnumerator StartTimer() {
-			if (stop)
+			while (stop)
 			 {
 
              yield return null;
@@ -92,7 +92,7 @@ public class TimeScriptStandard : MonoBehaviour {
         else
         {
 
-            seconds = 1;
+            seconds = 0;
             if (minutes < 59)
             {
                 minutes++;
@@ -185,6 +185,7 @@ public class TimeScriptStandard : MonoBehaviour {
             {
                 CurrentTimeRemains = Mathf.Abs(0) + " : " + Mathf.Abs(0) + "";
                 TimeTextRem.text = CurrentTimeRemains;
+                SecondsRem = 0;
                 StartCoroutine(delayed_levelFail());
 
 

@@ -26,6 +26,7 @@ public class ToolAttacher : MonoBehaviour {
             atttachbutton.SetActive(true);
             atttachbutton.GetComponent<ToolButtonBehaviour>().groundtool = groundtool;
             atttachbutton.GetComponent<ToolButtonBehaviour>().hock = hock;
+            atttachbutton.GetComponent<ToolButtonBehaviour>().UpdateAttachmentButtonSprite();
         }
     }
     void OnTriggerExit(Collider other)
