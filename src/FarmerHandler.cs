@@ -57,11 +57,11 @@ public class FarmerHandler : MonoBehaviour {
 
 	public GameObject Character_Cam;
 	public GameObject RCC_Cam;
-	int count;
-	int count2;
-	int count3;
-	int count4;
-	int count5;
+	int eggsPicked;
+	int milkPicked;
+	int peasPicked;
+	int potatoesPicked;
+	int carrotsPicked;
 
 	public UiHandler uihandler;
 
@@ -351,7 +351,7 @@ public class FarmerHandler : MonoBehaviour {
 
 		if(veg == "Eggs")
 		{
-			if (count < Eggs.Length)
+			if (eggsPicked < Eggs.Length)
 			{
 				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
@@ -361,7 +361,7 @@ public class FarmerHandler : MonoBehaviour {
 		}
 		else if (veg == "Carrots")
 		{
-			if (count5 < Carrots.Length)
+			if (carrotsPicked < Carrots.Length)
 			{
 
 				PickButton.SetActive(false);
@@ -375,7 +375,7 @@ public class FarmerHandler : MonoBehaviour {
 		{
 			Debug.Log("Picking milk");
 
-			if (count2 < Milk.Length)
+			if (milkPicked < Milk.Length)
 			{
 				PickButton.SetActive(false);
 				StartCoroutine("WaitForPickUp");
@@ -384,7 +384,7 @@ public class FarmerHandler : MonoBehaviour {
 		}
 		else if(veg == "Peas")
 		{
-			if (count3 < peas.Length)
+			if (peasPicked < peas.Length)
 			{
 				PickButton.SetActive(false);
 
@@ -395,7 +395,7 @@ public class FarmerHandler : MonoBehaviour {
 		}
 		else if (veg == "Potatos")
 		{
-			if (count4 < potato.Length)
+			if (potatoesPicked < potato.Length)
 			{
 				PickButton.SetActive(false);
 
@@ -417,7 +417,7 @@ public class FarmerHandler : MonoBehaviour {
 
 		if (veg == "Eggs")
 		{
-			if (count < Eggs.Length)
+			if (eggsPicked < Eggs.Length)
 			{
 				PickButton.SetActive(false);
 				StartCoroutine("WaitForPickUp");
@@ -426,7 +426,7 @@ public class FarmerHandler : MonoBehaviour {
 		}
 		else if (veg == "Carrots")
 		{
-			if (count5 < Carrots.Length)
+			if (carrotsPicked < Carrots.Length)
 			{
 				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
@@ -437,7 +437,7 @@ public class FarmerHandler : MonoBehaviour {
 		else if (veg == "Milk")
 		{
 			Debug.Log("Picking milk");
-			if (count2 < Milk.Length)
+			if (milkPicked < Milk.Length)
 			{
 				PickButton.SetActive(false);
 
@@ -448,7 +448,7 @@ public class FarmerHandler : MonoBehaviour {
 		}
 		else if (veg == "Peas")
 		{
-			if (count3 < peas.Length)
+			if (peasPicked < peas.Length)
 			{
 				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
@@ -458,7 +458,7 @@ public class FarmerHandler : MonoBehaviour {
 		}
 		else if (veg == "Potatos")
 		{
-			if (count4 < potato.Length)
+			if (potatoesPicked < potato.Length)
 			{
 				PickButton.SetActive(false);
 				anim.SetTrigger("pick");
@@ -496,86 +496,86 @@ public class FarmerHandler : MonoBehaviour {
 		yield return new WaitForSeconds(3);
 		if(veg == "Eggs")
 		{
-			Eggs[count].SetActive(false);
+			Eggs[eggsPicked].SetActive(false);
 			for (int a = 0; a < 4; a++)
 			{
 				basket1_props_eggs[a].SetActive(true);
 
 			}
-			count++;
-			if(count<Eggs.Length)
+			eggsPicked++;
+			if(eggsPicked<Eggs.Length)
 			PickButton.SetActive(true);
 		}
 		else if (veg == "Carrots")
 		{
-			Carrots[count5].SetActive(false);
+			Carrots[carrotsPicked].SetActive(false);
 			for (int a = 0; a < 2; a++)
 			{
 				basket1_props_carrot[a].SetActive(true);
 
 			}
-			count5++;
+			carrotsPicked++;
 		}
 		else if (veg == "Milk")
 		{
-			Milk[count2].SetActive(false);
+			Milk[milkPicked].SetActive(false);
 			for (int a = 0; a < 2; a++)
 			{
 				basket1_props_milk[a].SetActive(true);
 
 			}
-			count2++;
+			milkPicked++;
 		}
 		else if (veg == "Peas")
 		{
-			peas[count3].SetActive(false);
+			peas[peasPicked].SetActive(false);
 			for (int a = 0; a < 3; a++)
 			{
 				basket1_props_pea[a].SetActive(true);
 
 			}
-			count3++;
+			peasPicked++;
 		}
 		else if (veg == "Potatos")
 		{
-			potato[count4].SetActive(false);
+			potato[potatoesPicked].SetActive(false);
 			for (int a = 0; a < 3; a++)
 			{
 				basket1_props_potato[a].SetActive(true);
 
 			}
-			count4++;
+			potatoesPicked++;
 		}
 
 		yield return new WaitForSeconds(3);
-		if (count5 == Carrots.Length)
+		if (carrotsPicked == Carrots.Length)
 		{
 			Debug.Log("Destrroy  helo");
-			count5++;
+			carrotsPicked++;
 		}
-		else if (count3 == peas.Length)
+		else if (peasPicked == peas.Length)
 		{
 			Debug.Log("Destrroy  helo");
 
-			count3++;
+			peasPicked++;
 		}
-		else if (count4 == potato.Length)
+		else if (potatoesPicked == potato.Length)
 		{
 			Debug.Log("Destrroy  helo");
 
-			count4++;
+			potatoesPicked++;
 		}
-		else if (count == Eggs.Length)
+		else if (eggsPicked == Eggs.Length)
 		{
 			Debug.Log("Destrroy  helo");
 
-			count++;
+			eggsPicked++;
 		}
-		else if (count2 == Milk.Length)
+		else if (milkPicked == Milk.Length)
 		{
 			Debug.Log("Destrroy  helo");
 
-			count2++;
+			milkPicked++;
 		}
 		uihandler.ShowFarmerControls(true);
 
