@@ -163,12 +163,12 @@ public class Desitnation_Marker : MonoBehaviour
 				} else if (col.transform.name.Contains ("2")) {
 					// In level 2 the step number comes from the collider's name, not this
 					// marker's, unlike the "1" branch above.
-					description.text = description.text = "2/" + totalMarkers;
+					description.text = "2/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (8));
 					StartCoroutine (delayed_ShowPlusTime (8));
 				}
 				else if (col.transform.name.Contains ("3")) {
-					description.text = description.text = "3/" + totalMarkers;
+					description.text = "3/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (10));
 					StartCoroutine (delayed_ShowPlusTime (10));
 				}
@@ -249,14 +249,14 @@ else if (selectedLevel_Prefs == 11) {
 			// carries the "cp"/"Final" naming.
 			if (col.transform.name.Contains ("cp")) {
 				if (col.transform.name.Contains ("1")) {
-					description.text = description.text = "1/" + totalMarkers;
+					description.text = "1/" + totalMarkers;
 					// Example: 20 seconds are added to the timer in timed mode, and "+20" is shown
 					// for 2 seconds in either mode.
 					StartCoroutine (delayed_UpdateTime (20));
 					StartCoroutine (delayed_ShowPlusTime (20));
 
 				} else if (col.transform.name.Contains ("2")) {
-					description.text = description.text = "2/" + totalMarkers;
+					description.text = "2/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (22));
 					StartCoroutine (delayed_ShowPlusTime (22));
 				}
@@ -265,7 +265,7 @@ else if (selectedLevel_Prefs == 11) {
 			// after entering.
 			if (col.gameObject.tag == "Final")
 			{
-				description.text = description.text = "3/" + totalMarkers;
+				description.text = "3/" + totalMarkers;
 				StartCoroutine (delayed_levelComplete ());
 
 			}
@@ -273,19 +273,19 @@ else if (selectedLevel_Prefs == 11) {
 		else if (selectedLevel_Prefs == 12) {
 			if (col.transform.name.Contains ("cp")) {
 				if (col.transform.name.Contains ("1")) {
-					description.text = description.text = "1/" + totalMarkers;
+					description.text = "1/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (12));
 					StartCoroutine (delayed_ShowPlusTime (12));
 
 				} else if (col.transform.name.Contains ("2")) {
-					description.text = description.text = "2/" + totalMarkers;
+					description.text = "2/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (22));
 					StartCoroutine (delayed_ShowPlusTime (22));
 				}
 			}
 			if (col.gameObject.tag == "Final")
 			{
-				description.text = description.text = "3/" + totalMarkers;
+				description.text = "3/" + totalMarkers;
 				StartCoroutine (delayed_levelComplete ());
 
 			}
@@ -293,19 +293,19 @@ else if (selectedLevel_Prefs == 11) {
 		else if (selectedLevel_Prefs == 13) {
 			if (col.transform.name.Contains ("cp")) {
 				if (col.transform.name.Contains ("1")) {
-					description.text = description.text = "1/" + totalMarkers;
+					description.text = "1/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (10));
 					StartCoroutine (delayed_ShowPlusTime (10));
 
 				} else if (col.transform.name.Contains ("2")) {
-					description.text = description.text = "2/" + totalMarkers;
+					description.text = "2/" + totalMarkers;
 					StartCoroutine (delayed_UpdateTime (20));
 					StartCoroutine (delayed_ShowPlusTime (20));
 				}
 			}
 			if (col.transform.name.Contains ("Final"))
 			{
-				description.text = description.text = "3/" + totalMarkers;
+				description.text = "3/" + totalMarkers;
 				StartCoroutine (delayed_levelComplete ());
 
 			}
@@ -314,7 +314,7 @@ else if (selectedLevel_Prefs == 11) {
 		  {
 			if (col.transform.name.Contains ("Final"))
 			{
-				description.text = description.text = "Final";
+				description.text = "Final";
 				StartCoroutine (delayed_levelComplete ());
 
 			}
@@ -515,9 +515,8 @@ else if (selectedLevel_Prefs == 11) {
 			this.parking_front.gameObject.SetActive (true);
 
 			if (parking_front.fillAmount < 1) {
-							// If both counts are ints this is integer division, so the meter reads
-							// 0 until every patch is done and then jumps to 1; a zero total would
-							// throw.
+							// The counts are floats, so the meter shows the share of bump patches
+							// already levelled.
 							parking_front.fillAmount = (gsh.totalBumpPatchCounts-Gameplay_Script_Handler.BumpPatchCounts)/gsh.totalBumpPatchCounts;
 			}
 			// ParticleOnce makes particles start once per stay; OnTriggerExit clears it.
