@@ -41,10 +41,10 @@ public class ControlsTutorial : MonoBehaviour {
 			// Each call changes alpha by 0.5 × deltaTime, so at one call per frame a full fade
 			// takes about 2 s.
 			if(textColor.a <=1){
-				textColor.a += (0.5f) * Time.deltaTime;
+				textColor.a += 0.5f * Time.deltaTime;
 			}
 		}else if(textColor.a > 0){
-			textColor.a -= (0.5f) * Time.deltaTime;
+			textColor.a -= 0.5f * Time.deltaTime;
 		}
 
 		style.normal.textColor = textColor;

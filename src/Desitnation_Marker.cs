@@ -503,7 +503,7 @@ else if (selectedLevel_Prefs == 11) {
 			// At 0.225 per second, filling from empty takes about 4.4 s of staying inside the
 			// zone.
 			if (parking_front.fillAmount < 1) {
-				parking_front.fillAmount = parking_front.fillAmount + ((0.225f) * Time.deltaTime);
+				parking_front.fillAmount = parking_front.fillAmount + 0.225f * Time.deltaTime;
 			}
 			// Exact equality relies on fillAmount being clamped to 1; once full, this starts a
 			// completion coroutine on every physics step while the vehicle stays.
@@ -555,7 +555,7 @@ else if (selectedLevel_Prefs == 11) {
 			if (parking_front.fillAmount < 1) {
 				// At 0.01 per second, a full meter needs about 100 s of driving above speed 10
 				// inside the zone.
-				parking_front.fillAmount = parking_front.fillAmount + ((0.01f) * Time.deltaTime);
+				parking_front.fillAmount = parking_front.fillAmount + 0.01f * Time.deltaTime;
 			}
 			if (parking_front.fillAmount == 1) {
 				StartCoroutine (delayed_levelComplete ());

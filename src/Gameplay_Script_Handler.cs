@@ -221,7 +221,6 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		// Level indices start at 0, which is also the default when nothing is saved.
 		currentLevel = PlayerPrefs.GetInt (GameConstants.LevelSelected, 0);
-			currentLevel = PlayerPrefs.GetInt (GameConstants.LevelSelected, 0);
 
 		// Level index 4 also turns on the city environment.
 		if (currentLevel == 4) {
@@ -311,9 +310,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		GameObject thecar = GameObject.FindGameObjectWithTag("Tractor");
 		thecar.GetComponent<Rigidbody> ().isKinematic = false;
 
-		GameObject thecar1 = GameObject.FindGameObjectWithTag ("Tractor");
 		RCC_Camera theRccCamera = FindObjectOfType<RCC_Camera> ();
-		theRccCamera.GetComponent<SmoothFollow> ().target = thecar1.transform;
+		theRccCamera.GetComponent<SmoothFollow> ().target = thecar.transform;
 
 	}
 
