@@ -183,7 +183,7 @@ public class TimeScriptStandard : MonoBehaviour {
         // later.
         if (MinutesRem == 0 && SecondsRem == 1)
             {
-                CurrentTimeRemains = Mathf.Abs(0) + " : " + Mathf.Abs(0) + "";
+                CurrentTimeRemains = "0 : 0";
                 TimeTextRem.text = CurrentTimeRemains;
                 SecondsRem = 0;
                 StartCoroutine(delayed_levelFail());
@@ -216,12 +216,12 @@ public class TimeScriptStandard : MonoBehaviour {
 			// minutes always get one leading zero, which fits a limit of 8.
 			if (SecondsRem < 10)
 			{
-				CurrentTimeRemains = "0" + Mathf.Abs(MinutesRem) + " : 0" + Mathf.Abs(SecondsRem) + "";
+				CurrentTimeRemains = "0" + Mathf.Abs(MinutesRem) + " : 0" + Mathf.Abs(SecondsRem);
 			}
 			else
 			{
 
-				CurrentTimeRemains = "0" + Mathf.Abs(MinutesRem) + " : " + Mathf.Abs(SecondsRem) + "";
+				CurrentTimeRemains = "0" + Mathf.Abs(MinutesRem) + " : " + Mathf.Abs(SecondsRem);
 			}
 		}
 

@@ -16,26 +16,20 @@ public abstract class vActionListener : vMonoBehaviour
     public bool actionStay;
     public bool actionExit;
     [HideInInspector]
-    public vActionListener.vOnActionHandle OnDoAction;
-    protected vActionListener()
-    {
-    }
+    public vOnActionHandle OnDoAction;
 
     /// <summary>
     /// Empty by default; subclasses override only the phases they handle.
     /// </summary>
     public virtual void OnActionEnter(Collider other)
     {
-        return;
     }
 
     public virtual void OnActionExit(Collider other)
     {
-        return;
     }
 
     public virtual void OnActionStay(Collider other)
     {
-        return;
     }
 }
