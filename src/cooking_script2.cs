@@ -20,7 +20,7 @@ public class cooking_script2: MonoBehaviour
     /// Static, so all lunch items share one count, kept across scene loads until four are tapped.
     /// </summary>
     [SerializeField]
-    static int noOffoodItems1 = 0;
+    static int noOffoodItems = 0;
 
 
     public void itemClicked()
@@ -28,12 +28,12 @@ public class cooking_script2: MonoBehaviour
         LeanTween.move(gameObject, pot.transform.position, 1f);
         LeanTween.scale(gameObject, new Vector3(0f, 0f, 0f), 1);
 
-        noOffoodItems1++;
+        noOffoodItems++;
 
-        if (noOffoodItems1 == 4)
+        if (noOffoodItems == 4)
         {
             // Four taps finish lunch, compared with three for breakfast.
-            noOffoodItems1 = 0;
+            noOffoodItems = 0;
             StartCoroutine(disableFoodCanvas());
         }
     }

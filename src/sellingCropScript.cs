@@ -11,7 +11,7 @@ public class sellingCropScript : MonoBehaviour
     public GameObject bag;
     public GameObject money;
     [SerializeField]
-    static int noOffoodItems2 = 0;
+    static int noOfCrops = 0;
     int count;
 	public GameObject map;
 	public GameObject pause_Button;
@@ -29,12 +29,12 @@ public class sellingCropScript : MonoBehaviour
         LeanTween.scale(money, new Vector3(0f, 0f, 0f), 1);
 
 
-        noOffoodItems2++;
+        noOfCrops++;
 
         // Shared across all crops, so the third tap in total finishes selling.
-        if (noOffoodItems2 == 3)
+        if (noOfCrops == 3)
         {
-            noOffoodItems2 = 0;
+            noOfCrops = 0;
             StartCoroutine(disableCropCanvas());
         }
     }
